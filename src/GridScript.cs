@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.IO;
+using System;public class GridScript : MonoBehaviour
+{
+    public Vector2 LastPos1 = new Vector2(-150f, 200f);
+    public Vector2 LastPos2 = new Vector2(150f, 200f);
+
+    public GameObject Grid;
+    string abc;
+    public GameObject Images;
+    public Image abcd;
+    public Sprite Spr;
+    public float LastPos;
+    public float Pos;
+    int count;
+    int One, two;
+    void Start()
+    {
+        string strFileName = string.Empty;
+        String FilePath = Application.persistentDataPath + "/ModelWedding/";
+
+        DirectoryInfo DIinfo = new DirectoryInfo(FilePath);
+
+        try
+        {
+            // Throws when the folder does not exist yet (no screenshot saved); the catch only
+            // logs, leaving the gallery empty.
+            FileInfo[] fileInfos = DIinfo.GetFiles();
+
+            for (int i = 0; i < fileInfos.Length; i++)
+            {
+                strFileName = fileInfos[i].Name;
+
+                WWW www = new WWW("file://" + Application.persistentDataPath + "/ModelWedding/" + strFileName);
+                StartCoroutine(registerFunc(www));
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e);
+        }
+    }
+    /// <summary>
+    /// Loads one saved screenshot and adds it to the grid as a new Image tile.
+    /// </summary>
+    IEnumerator registerFunc(WWW www)
+    {
+        yield return www;
+        if (www.error == null)
+        {
+            count++;
+            Debug.Log("OK - CountTime");
+            Texture2D texture = www.texture;
+            // The sprite covers the whole texture with its pivot at the centre, at 100 pixels per
+            // unit.
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100.0f);
+            var Gos = Instantiate(Images, Grid.transform);
+
+            Gos.transform.localScale = new Vector3(1, 1, 1);
+            Gos.GetComponent<Image>().sprite = sprite;
+        }
+        else
+        {
+            Debug.Log("ERROR");
+        }
+    }
+    void Update()
+    {
+        // GetKey fires on every frame the key is held, so the load to scene 1 can be called more
+        // than once.
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            Application.LoadLevel(1);
+        }
+    }
+}
