@@ -68,9 +68,8 @@ using System;public class GridScript : MonoBehaviour
     }
     void Update()
     {
-        // GetKey fires on every frame the key is held, so the load to scene 1 can be called more
-        // than once.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyUp, as GameManager reads it, so the release does not send the player on home.
+        if (Input.GetKeyUp(KeyCode.Escape))
         {
             Application.LoadLevel(1);
         }
