@@ -44,14 +44,16 @@ public static class Program
     public static void Tap(string line)
     {
         var words = line.Split(' ');
-        var handler = Engine.Objects.Select(o => o.GetComponent<MonoBehaviour>()).Where(b => b != null)
-            .Select(b => (b, m: b.GetType().GetMethod(words[0]))).FirstOrDefault(p => p.m != null);
+        var button = Engine.Objects.Select(o => o.GetComponent<MonoBehaviour>())
+            .FirstOrDefault(b => b?.GetType().GetMethod(words[0]) != null);
+        if (button == null)
+        {
+            Console.WriteLine("no button " + words[0]);
+            return;
+        }
         try
         {
-            if (handler.m == null)
-                Console.WriteLine("no button " + words[0]);
-            else
-                handler.m.Invoke(handler.b, words.Skip(1).Select(w => (object)int.Parse(w)).ToArray());
+            button.GetType().GetMethod(words[0]).Invoke(button, words.Skip(1).Select(w => (object)int.Parse(w)).ToArray());
         }
         catch (TargetInvocationException e)
         {
