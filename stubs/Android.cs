@@ -7,7 +7,7 @@ namespace UnityEngine
         string className;
         List<string> calls = new();
 
-        public AndroidJavaObject(string className, params object[] args) => this.className = className;
+        public AndroidJavaObject(string className) => this.className = className;
 
         public T Call<T>(string methodName, params object[] args)
         {

@@ -10,7 +10,7 @@ namespace UnityEngine
         public Texture2D texture;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { name = "", texture = texture };
+            new Sprite { texture = texture };
     }
 
     public class Texture2D : Object
