@@ -65,6 +65,7 @@ using System;public class GridScript : MonoBehaviour
         {
             Debug.Log("ERROR");
         }
+        www.Dispose();
     }
     void Update()
     {

@@ -3,7 +3,7 @@ using SkiaSharp;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         public string error;
         public Texture2D texture;
@@ -20,5 +20,7 @@ namespace UnityEngine
                 error = e.Message;
             }
         }
+
+        public void Dispose() => texture = null;
     }
 }
