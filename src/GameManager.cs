@@ -14,12 +14,12 @@ public class GameManager : MonoBehaviour
     public List<Sprite> HairSprite, DressSprite, FlowerSprite, GlovesSprite, ShoesSprite,jewellerySprite,TajSrite;
     public List<GameObject> Object;
     public Sprite HairSpriteD, DressSpriteD, FlowerSpriteD, GlovesSpriteD, ShoesSpriteD,jewellerySpriteD,TajSriteD;
-    AudioSource Mu;
+    AudioSource ClickSound;
     void Start()
     {
-        Mu = GetComponent<AudioSource>();
+        ClickSound = GetComponent<AudioSource>();
         // PlayerPrefs "Music" is 1 or 0, so the click sound is either full volume or muted.
-        Mu.volume = PlayerPrefs.GetInt("Music");
+        ClickSound.volume = PlayerPrefs.GetInt("Music");
         // The sprites set in the scene at start are kept as the defaults that OnReset restores;
         // this must run before any item is picked.
         HairSpriteD = Hair.sprite;
@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void OnReset()
     {
-        Mu.Play();
+        ClickSound.Play();
         Hair.sprite = HairSpriteD;
         Dress.sprite = DressSpriteD;
         Flower.sprite = FlowerSpriteD;
@@ -54,10 +54,10 @@ public class GameManager : MonoBehaviour
     }
     public void OnGallery()
     {
-        Mu.Play();
+        ClickSound.Play();
           
         // Scene load waits one click-clip length so the sound is not cut off by the scene change.
-        Invoke("OnGalleryWait", Mu.clip.length);
+        Invoke("OnGalleryWait", ClickSound.clip.length);
     }
     void OnGalleryWait()
     {
@@ -65,8 +65,8 @@ public class GameManager : MonoBehaviour
     }
     public void OnHome()
     {
-        Mu.Play();
-        Invoke("OnHomeWait", Mu.clip.length);
+        ClickSound.Play();
+        Invoke("OnHomeWait", ClickSound.clip.length);
     }
     void OnHomeWait()
     {
@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour
     public void OnPhoto()
     {
         // The screenshot sound uses the AudioSource on the tiara object, so the music setting is
-        // applied to it here rather than through Mu.
+        // applied to it here rather than through ClickSound.
         Taj.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt("Music");
         Taj.GetComponent<AudioSource>().Play();
         // Every object in Object is hidden so buttons and panels stay out of the saved picture.
@@ -111,7 +111,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void OnHairManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(true);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(false);
@@ -122,7 +122,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnDressManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(true);
         FlowerCanvas.SetActive(false);
@@ -133,7 +133,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnFlowerManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(true);
@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnGlovesManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(false);
@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnShoesManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(false);
@@ -166,7 +166,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnJewelleryManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(false);
@@ -180,7 +180,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void OnClose()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(false);
@@ -191,7 +191,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnTajManu()
     {
-        Mu.Play();
+        ClickSound.Play();
         HairCanvas.SetActive(false);
         DressCanvas.SetActive(false);
         FlowerCanvas.SetActive(false);
@@ -206,37 +206,37 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void OnHair(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Hair.sprite = HairSprite[index];
     }
     public void OnDress(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Dress.sprite = DressSprite[index];
     }
     public void OnFlower(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Flower.sprite = FlowerSprite[index];
     }
     public void OnGloves(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Gloves.sprite = GlovesSprite[index];
     }
     public void OnShoes(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Shoes.sprite = ShoesSprite[index];
     }
     public void Onjewellery(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Jewellery.sprite = jewellerySprite[index];
     }
     public void OnTaj(int index)
     {
-        Mu.Play();
+        ClickSound.Play();
         Taj.sprite = TajSrite[index];
     }
 }

@@ -4,19 +4,19 @@ using UnityEngine.UI;
 
 public class HomeManager : MonoBehaviour
 {
-    AudioSource Mu;
+    AudioSource ClickSound;
     
-    int Frt;
+    int FirstRun;
     public Image MusicButton;
     public Sprite MusicOn, MusicOff;
     string subject = "knife Hit";
     string body = "https://play.google.com/store/apps/details?id=com.example.dressupgame";
     void Start()
     {
-        Mu = GetComponent<AudioSource>();
+        ClickSound = GetComponent<AudioSource>();
         // "First" reads 0 on a fresh install, so music defaults to on exactly once.
-        Frt = PlayerPrefs.GetInt("First");
-        if (Frt == 0)
+        FirstRun = PlayerPrefs.GetInt("First");
+        if (FirstRun == 0)
         {
             PlayerPrefs.SetInt("Music", 1);
             PlayerPrefs.SetInt("First", 1);
@@ -40,15 +40,15 @@ public class HomeManager : MonoBehaviour
             Application.Quit();
         }
         // Reapplied every frame so the button sound follows an OnMusic toggle straight away.
-        Mu.volume = PlayerPrefs.GetInt("Music");
+        ClickSound.volume = PlayerPrefs.GetInt("Music");
 
     }
     public void OnPlay()
     {
-        Mu.Play();
+        ClickSound.Play();
 
         // Scene 1 loads only after the click clip has finished playing.
-        Invoke("PlayWait", Mu.clip.length);
+        Invoke("PlayWait", ClickSound.clip.length);
     }
     void PlayWait()
     {
@@ -57,7 +57,7 @@ public class HomeManager : MonoBehaviour
     public void OnShare()
     {
         ShareBtnClick();
-        Mu.Play();
+        ClickSound.Play();
     }
     /// <summary>
     /// Opens the Android share sheet with plain text; AndroidJavaClass works only on an Android
@@ -84,11 +84,11 @@ public class HomeManager : MonoBehaviour
     public void OnRate()
     {
         Application.OpenURL("market://details?id=com.example.dressupgame");
-        Mu.Play();
+        ClickSound.Play();
     }
     public void OnMusic()
     {
-        Mu.Play();
+        ClickSound.Play();
         // Toggles between 1 and 0; MusicManager and the other scenes read this key to mute
         // themselves.
         if (PlayerPrefs.GetInt("Music") == 1)
