@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.IO;
-using System;public class GridScript : MonoBehaviour
+using System;
+public class GridScript : MonoBehaviour
 {
     public Vector2 LastPos1 = new Vector2(-150f, 200f);
     public Vector2 LastPos2 = new Vector2(150f, 200f);
@@ -34,7 +35,7 @@ using System;public class GridScript : MonoBehaviour
                 strFileName = fileInfos[i].Name;
 
                 WWW www = new WWW("file://" + Application.persistentDataPath + "/ModelWedding/" + strFileName);
-                StartCoroutine(registerFunc(www));
+                StartCoroutine(LoadPhoto(www));
             }
         }
         catch (Exception e)
@@ -45,7 +46,7 @@ using System;public class GridScript : MonoBehaviour
     /// <summary>
     /// Loads one saved screenshot and adds it to the grid as a new Image tile.
     /// </summary>
-    IEnumerator registerFunc(WWW www)
+    IEnumerator LoadPhoto(WWW www)
     {
         yield return www;
         if (www.error == null)
@@ -56,10 +57,10 @@ using System;public class GridScript : MonoBehaviour
             // The sprite covers the whole texture with its pivot at the centre, at 100 pixels per
             // unit.
             Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100.0f);
-            var Gos = Instantiate(Images, Grid.transform);
+            var tile = Instantiate(Images, Grid.transform);
 
-            Gos.transform.localScale = new Vector3(1, 1, 1);
-            Gos.GetComponent<Image>().sprite = sprite;
+            tile.transform.localScale = Vector3.one;
+            tile.GetComponent<Image>().sprite = sprite;
         }
         else
         {

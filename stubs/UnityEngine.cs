@@ -2,7 +2,7 @@
 namespace UnityEngine
 {
     public record struct Vector2(float x, float y);
-    public record struct Vector3(float x, float y, float z);
+    public record struct Vector3(float x, float y, float z) { public static Vector3 one => new(1, 1, 1); }
     public record struct Rect(float x, float y, float width, float height);
 
     public class Sprite : Object
